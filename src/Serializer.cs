@@ -98,13 +98,14 @@ namespace Obvevia
 			{
 				//Open the file written above and read values from it.
 				System.IO.Stream FileResult = null;
-				FileResult = File.Open(Filename, FileMode.Open);
 
 				//Create the SOAP Formatter
 				SoapFormatter XMLSerializerFormatter = new SoapFormatter();
 
 				try
 				{
+					FileResult = File.Open(Filename, FileMode.Open);
+
 					//This will read the SOAP blob back in from the file.
 					//Although SOAP is nice and human-readable, experiments 
 					//suggest that the format is not as flexible as binary
@@ -122,7 +123,8 @@ namespace Obvevia
 
 				finally
 				{
-					FileResult.Close();
+					if (FileResult != null)
+						FileResult.Close();
 				}
 			}
 			else
@@ -133,11 +135,11 @@ namespace Obvevia
 				//Create the Binary Formatter
 				BinarySerializerFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
 
-				//Open the file written above and read values from it.
-				FileResult = new FileStream(Filename, FileMode.Open);
-
 				try
 				{
+					//Open the file written above and read values from it.
+					FileResult = new FileStream(Filename, FileMode.Open);
+
 					BinarySerializerFormatter.AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
 					Result = BinarySerializerFormatter.Deserialize(FileResult);
 				}

@@ -66,12 +66,13 @@ namespace Obvevia.Tests
 		[Theory]
 		[InlineData(false)]
 		[InlineData(true)]
-		public void ReadOfPlainTextReturnsNull(bool BinarySerialization)
+		public void ReadOfPlainTextOrMissingFileReturnsNull(bool BinarySerialization)
 		{
 			String Filename = Path.GetTempFileName();
 			File.WriteAllText(Filename, "plain text, no serialized object");
 			Assert.Null(Serializer.DeSerializeObject(Filename, BinarySerialization));
 			File.Delete(Filename);
+			Assert.Null(Serializer.DeSerializeObject(Filename, BinarySerialization));
 		}
 	}
 }
